@@ -7,6 +7,7 @@ using MelmeRix.VippDesktop.Entities.ParserObjects;
 using MelmeRix.VippDesktop.Entities;
 using System.Xml.Serialization;
 using System.IO;
+using System.Collections.Generic;
 
 namespace MelmeRix.VippDesktop.Business
 {
@@ -27,6 +28,11 @@ namespace MelmeRix.VippDesktop.Business
         public BindingList<AR> VerificaDisponibilidadeObjeto(BindingList<AR> lAR)
         {
             return new VippDataLayer().VerificaDisponibilidadeObjeto(lAR);
+        }
+
+        public List<SituacaoPostagem> ConsultarGetSituacaoPostagem()
+        {
+            return new VippDataLayer().ConsultarGetSituacaoPostagem();
         }
 
         public void LiberarDownloadConhecimento(string Usuario, string Senha, string Etiqueta)

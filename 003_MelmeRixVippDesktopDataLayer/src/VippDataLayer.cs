@@ -97,6 +97,45 @@ namespace MelmeRix.VippDesktop.DataLayer
             return lAR;
         }
 
+        /// <summary>
+        /// Lista as postagens pendentes de impressão (Etiqueta e ObservacaoUm).
+        /// </summary>
+        public List<SituacaoPostagem> ConsultarGetSituacaoPostagem()
+        {
+            List<SituacaoPostagem> lSituacao = new List<SituacaoPostagem>();
+            string tokenAcesso = PropriedadesGlobais.GerarTokenServico(Globals.Usr);
+
+            try
+            {
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://service.example/api/v1/conhecimento/GetSituacaoPostagem");
+                request.ContentType = "application/json; charset=utf-8";
+                request.Method = "POST";
+                request.Headers.Add("Token", tokenAcesso);
+                request.Headers.Add("UsrAR", Globals.Usr);
+                request.Headers.Add("PwdAR", Globals.Pwd);
+                request.Timeout = 65000;
+
+                using (var streamWriter = new StreamWriter(request.GetRequestStream()))
+                {
+                    streamWriter.Write(Newtonsoft.Json.JsonConvert.SerializeObject(new { Usuario = Globals.Usr }));
+                    streamWriter.Flush();
+                }
+
+                using (var apiResponse = request.GetResponse() as HttpWebResponse)
+                {
+                    StreamReader reader = new StreamReader(apiResponse.GetResponseStream());
+                    lSituacao = Newtonsoft.Json.JsonConvert.DeserializeObject<List<SituacaoPostagem>>(reader.ReadToEnd()) ?? lSituacao;
+                }
+            }
+            catch (WebException)
+            {
+            }
+            catch (Exception)
+            {
+            }
+            return lSituacao;
+        }
+
         public ObjetoPI ManterInformacaoPI(ObjetoPI oPI)
         {
             string tokenAcesso = PropriedadesGlobais.GerarTokenServico(PropriedadesGlobais.IdUsuario);

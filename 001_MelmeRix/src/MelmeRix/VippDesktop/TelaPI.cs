@@ -119,7 +119,7 @@ namespace MelmeRix.VippDesktop
         private void CargaBrowser()
         {
             // The form-page check in ProcessaPagina expects this same FaleConosco code in the URL.
-            VSBrowser.Navigate(MelmeRix.VippDesktop.Entities.PropriedadesGlobais.UrlSiteInteracao + _lPIs.lObjeto[_lPIs.ObjetoAtual].FaleConosco);
+            VSBrowser.Navigate(PropriedadesGlobais.UrlSiteInteracao + _lPIs.lObjeto[_lPIs.ObjetoAtual].FaleConosco);
         }
 
         /// <summary>

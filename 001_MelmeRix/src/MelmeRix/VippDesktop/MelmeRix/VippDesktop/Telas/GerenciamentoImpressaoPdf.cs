@@ -79,6 +79,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
         {
             txtLocalSaidaNormal.Text = oArquivoConf.Get("LocalSaidaNormal");
             txtLocalSaidaColor.Text = oArquivoConf.Get("LocalSaidaColor");
+            urlApiEvteMex = oArquivoConf.Get("UrlApiEvteMex", urlApiEvteMex);
 
             int iQtdObjetos = 0;
             int.TryParse(oArquivoConf.Get("QtdObjetos"), out iQtdObjetos);
@@ -280,7 +281,10 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                             }
 
                             reader.Close();
-                            oSituacao.SituacaoAtual = SituacaoAtualPDF.ProcessamentoPDFConcluido;
+                            if (iqtdPags.Equals(2))
+                            {
+                                oSituacao.SituacaoAtual = SituacaoAtualPDF.ProcessamentoPDFConcluido;
+                            }
                             grdPostagens.Rows[iRow].Selected = true;
                             iRow++;
                             // Scroll Manual do Grid Para Demonstração de Todos os Arquivos Processados
@@ -672,9 +676,9 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                     request.Headers.Add("Authorization", "Bearer SEU_TOKEN_AQUI");
 
                     Type type = request.GetType();
-                    object webRequest = type.GetProperty("CurrentMethod", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(request);
-                    Type webRequestType = webRequest.GetType();
-                    webRequestType.GetField("ContentBodyNotAllowed", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(webRequest, false);
+                    object webRequest = type.GetProperty("CurrentMethod", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(request);
+                    Type webRequestType = webRequest?.GetType();
+                    webRequestType?.GetField("ContentBodyNotAllowed", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(webRequest, false);
 
                     WebResponse response = request.GetResponse();
                     tmpRetorno = String.Empty;
