@@ -90,6 +90,29 @@ namespace MelmeRix.VippDesktop.Tests
         }
 
         [Fact]
+        public void ImportarArquivoDeRetorno_CancelarNaoCarregaNada()
+        {
+            string pasta = Ajuda.PastaTemporaria();
+            SalvarImagem(Path.Combine(pasta, "IMG000001.SGD"));
+            string retorno = Path.Combine(pasta, "retorno.txt");
+            File.WriteAllText(retorno, "000001SS876543216BR25/12/2024" + new string(' ', 22) + "IMG000001\n");
+
+            using (TelaAR telaAR = new TelaAR())
+            using (TelaImportarImagensARDigital tela = new TelaImportarImagensARDigital { MyParent = telaAR })
+            {
+                tela.Show();
+                Ajuda.Controle<TextBox>(tela, "txtLocalImagens").Text = pasta;
+                Ajuda.Controle<TextBox>(tela, "txtCaminhoArquivo").Text = retorno;
+                tela.BeginInvoke(new Action(() => Ajuda.Controle<Button>(tela, "cmdCancelar").PerformClick()));
+
+                Ajuda.Controle<Button>(tela, "cmdImportar").PerformClick();
+
+                Assert.Empty(telaAR.lstARs);
+                Assert.False(File.Exists(Path.Combine(Application.StartupPath, "Digitalizados", "SS876543216BR.jpg")));
+            }
+        }
+
+        [Fact]
         public void ImportarArquivoDeRetorno_PastaInexistenteMostraAviso()
         {
             using (TelaImportarImagensARDigital tela = new TelaImportarImagensARDigital { MyParent = new TelaAR() })
