@@ -76,6 +76,11 @@ namespace MelmeRix.VippDesktop.DataLayer
 
                     }
                 }
+                else
+                {
+                    // Nothing to ask: the request is dropped so its connection is released.
+                    request.Abort();
+                }
 
             }
             catch (WebException ex)
@@ -191,6 +196,7 @@ namespace MelmeRix.VippDesktop.DataLayer
             }
             catch (WebException ex)
             {
+                oPI.PassosPI = Entities.PassosPI.PIComErro;
                 if (ex.Response != null)
                 {
                     using (var errorResponse = (HttpWebResponse)ex.Response)
@@ -204,6 +210,7 @@ namespace MelmeRix.VippDesktop.DataLayer
             }
             catch (Exception)
             {
+                oPI.PassosPI = Entities.PassosPI.PIComErro;
             }
             return oPI;
         }
@@ -226,7 +233,7 @@ namespace MelmeRix.VippDesktop.DataLayer
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(webserv);
                 webRequest.Accept = "gzip,deflate";
                 webRequest.ContentType = "text/xml;charset=UTF-8";
-                webRequest.Headers.Add("http://ws.example/LiberarDownloadConhecimento");
+                webRequest.Headers.Add("SOAPAction", "http://ws.example/LiberarDownloadConhecimento");
                 webRequest.Method = "POST";
                 webRequest.Host = "service.example";
                 webRequest.Timeout = 10000;
@@ -351,9 +358,12 @@ namespace MelmeRix.VippDesktop.DataLayer
                         }
                     }
                 }
+                // The caller must know the posting did not reach the site.
+                throw;
             }
             catch (Exception)
             {
+                throw;
             }
         }
         #endregion

@@ -1,6 +1,7 @@
 // Stand-in for the service the program talks to (http://service.example/...) and for the PDF
 // service (v1/ar/consultar). Its data is a folder: postagens.txt, one posting a line as
-// ETIQUETA;OBSERVACAO;FILA, and ETIQUETA.pdf for each posting that has a PDF. It keeps its state
+// ETIQUETA;OBSERVACAO;FILA[;aninhado], and ETIQUETA.pdf for each posting that has a PDF (a fourth
+// field "aninhado" answers its PDF in the nested form, an array of file lists). It keeps its state
 // in memory as it answers and prints each change. The service's sign-in is not rebuilt: where a
 // Token is sent, it only asks that one is there.
 using System;
@@ -20,6 +21,7 @@ namespace ServicoVipp
         public string Etiqueta { get; set; }
         public string ObservacaoUm { get; set; }
         [JsonIgnore] public string Fila { get; set; }
+        [JsonIgnore] public bool Aninhado { get; set; }
         [JsonIgnore] public bool Liberada { get; set; }
     }
 
@@ -41,7 +43,7 @@ namespace ServicoVipp
                 foreach (string linha in File.ReadAllLines(arquivo).Where(l => l.Trim().Length > 0))
                 {
                     string[] campos = linha.Split(';');
-                    postagens.Add(new Postagem { Etiqueta = campos[0], ObservacaoUm = campos[1], Fila = campos.Length > 2 ? campos[2] : "0" });
+                    postagens.Add(new Postagem { Etiqueta = campos[0], ObservacaoUm = campos[1], Fila = campos.Length > 2 ? campos[2] : "0", Aninhado = campos.Length > 3 && campos[3] == "aninhado" });
                 }
             }
             listener.Prefixes.Add("http://*:" + porta + "/");
@@ -78,7 +80,7 @@ namespace ServicoVipp
                     if (pdf != null && File.Exists(pdf))
                     {
                         var arquivo = new { arquivo = Convert.ToBase64String(File.ReadAllBytes(pdf)), extensao = ".PDF", fila = postagem.Fila };
-                        resposta = JsonConvert.SerializeObject(new { arsFiles = new[] { arquivo } });
+                        resposta = postagem.Aninhado ? JsonConvert.SerializeObject(new[] { new[] { arquivo } }) : JsonConvert.SerializeObject(new { arsFiles = new[] { arquivo } });
                     }
                     else
                     {
@@ -92,7 +94,8 @@ namespace ServicoVipp
                     string etiqueta = envelope.GetElementsByTagName("Etiqueta", "http://ws.example/")[0]?.InnerText;
                     string token = envelope.GetElementsByTagName("Token", "http://ws.example/")[0]?.InnerText;
                     Postagem postagem = postagens.FirstOrDefault(p => p.Etiqueta == etiqueta);
-                    if (string.IsNullOrEmpty(token) || postagem == null)
+                    // The service dispatches a text/xml SOAP call by its SOAPAction header.
+                    if (req.Headers["SOAPAction"]?.Trim('"') != "http://ws.example/LiberarDownloadConhecimento" || string.IsNullOrEmpty(token) || postagem == null)
                     {
                         status = 500;
                     }

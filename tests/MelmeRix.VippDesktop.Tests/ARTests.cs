@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -31,10 +32,12 @@ namespace MelmeRix.VippDesktop.Tests
             SalvarImagem(Path.Combine(pasta, "SS000000080.jpg"));
             SalvarImagem(Path.Combine(pasta, "SS000000000BR.png"), "SS876543216BR");
             SalvarImagem(Path.Combine(pasta, "recibo.jpg"));
+            SalvarImagem(Path.Combine(pasta, "scan001.jpg"), "SS000000005BR");
+            File.WriteAllText(Path.Combine(pasta, "LEIAME"), "texto");
 
             var lista = new ARUtil().ReconheceCodigoAR(pasta).ToDictionary(ar => Path.GetFileNameWithoutExtension(ar.CaminhoImagem.Replace('\\', '/')));
 
-            Assert.Equal(4, lista.Count);
+            Assert.Equal(5, lista.Count);
             Assert.Equal(ArStatus.Pronto, lista["SS123456785BR"].ArStatus);
             Assert.Equal("SS000000080BR", lista["SS000000080"].NumeroAR);
             Assert.Equal(ArStatus.Pronto, lista["SS000000080"].ArStatus);
@@ -42,6 +45,8 @@ namespace MelmeRix.VippDesktop.Tests
             Assert.True(File.Exists(Path.Combine(pasta, "SS876543216BR.jpg")));
             Assert.False(File.Exists(Path.Combine(pasta, "SS000000000BR.png")));
             Assert.Equal(ArStatus.Erro, lista["recibo"].ArStatus);
+            Assert.Equal(ArStatus.Pronto, lista["SS000000005BR"].ArStatus);
+            Assert.False(File.Exists(Path.Combine(pasta, "scan001.jpg")));
         }
 
         [Theory]
@@ -77,6 +82,7 @@ namespace MelmeRix.VippDesktop.Tests
                 Ajuda.Controle<TextBox>(tela, "txtCaminhoArquivo").Text = retorno;
                 Assert.Equal("Registros: 3", Ajuda.Controle<Label>(tela, "lblRegistros").Text);
                 Assert.Equal("Imagens X Arquivo: 2", Ajuda.Controle<Label>(tela, "lblImagensXArquivo").Text);
+                ProgressBar barra = Ajuda.Controle<ProgressBar>(tela, "BarraDeProgresso");
 
                 Ajuda.Controle<Button>(tela, "cmdImportar").PerformClick();
 
@@ -84,18 +90,19 @@ namespace MelmeRix.VippDesktop.Tests
                 Assert.All(telaAR.lstARs, ar => Assert.Equal(new DateTime(2024, 12, 25), ar.DtBaixa));
                 Assert.True(File.Exists(Path.Combine(digitalizados, "SS123456785BR.jpg")));
                 Assert.True(File.Exists(Path.Combine(digitalizados, "SS000000005BR.jpg")));
+                Assert.Equal(2, barra.Value);
             }
             File.Delete(Path.Combine(digitalizados, "SS123456785BR.jpg"));
             File.Delete(Path.Combine(digitalizados, "SS000000005BR.jpg"));
         }
 
         [Fact]
-        public void ImportarArquivoDeRetorno_CancelarNaoCarregaNada()
+        public void ImportarArquivoDeRetorno_ErroMantemOAviso_CancelarNaoCarregaNada()
         {
             string pasta = Ajuda.PastaTemporaria();
             SalvarImagem(Path.Combine(pasta, "IMG000001.SGD"));
             string retorno = Path.Combine(pasta, "retorno.txt");
-            File.WriteAllText(retorno, "000001SS876543216BR25/12/2024" + new string(' ', 22) + "IMG000001\n");
+            File.WriteAllText(retorno, "000001SS876543216BR99/99/9999" + new string(' ', 22) + "IMG000001\n");
 
             using (TelaAR telaAR = new TelaAR())
             using (TelaImportarImagensARDigital tela = new TelaImportarImagensARDigital { MyParent = telaAR })
@@ -103,6 +110,12 @@ namespace MelmeRix.VippDesktop.Tests
                 tela.Show();
                 Ajuda.Controle<TextBox>(tela, "txtLocalImagens").Text = pasta;
                 Ajuda.Controle<TextBox>(tela, "txtCaminhoArquivo").Text = retorno;
+                Ajuda.Controle<Button>(tela, "cmdImportar").PerformClick();
+
+                Assert.True(tela.Visible);
+                Assert.StartsWith("Não foi possível ler o Arquivo selecionado.", Ajuda.Controle<Label>(tela, "lblRegistros").Text);
+                File.Delete(Path.Combine(Application.StartupPath, "Digitalizados", "SS876543216BR.jpg"));
+                File.WriteAllText(retorno, "000001SS876543216BR25/12/2024" + new string(' ', 22) + "IMG000001\n");
                 tela.BeginInvoke(new Action(() => Ajuda.Controle<Button>(tela, "cmdCancelar").PerformClick()));
 
                 Ajuda.Controle<Button>(tela, "cmdImportar").PerformClick();
@@ -132,11 +145,20 @@ namespace MelmeRix.VippDesktop.Tests
             using (Servidor servidor = new Servidor("SS123456785BR;Cliente A;1\n"))
             using (TelaAR tela = (TelaAR)Program.AbrirTela(new string[0]))
             {
+                tela.Show();
+                // With nothing pending the request must not hold its connection, or the check
+                // below waits for one to time out.
+                Stopwatch relogio = Stopwatch.StartNew();
+                for (int i = 0; i < 3; i++)
+                {
+                    Ajuda.Controle<Button>(tela, "btnVerificar").PerformClick();
+                }
                 tela.lstARs.Add(new AR { NumeroAR = "SS123456785BR", ArStatus = ArStatus.Pendente });
                 tela.lstARs.Add(new AR { NumeroAR = "SS000000005BR", ArStatus = ArStatus.Pendente });
-                tela.Show();
 
                 Ajuda.Controle<Button>(tela, "btnVerificar").PerformClick();
+
+                Assert.True(relogio.Elapsed < TimeSpan.FromSeconds(30));
 
                 Assert.Equal(ArStatus.Disponível, tela.lstARs[0].ArStatus);
                 Assert.Equal(ArStatus.Inválido, tela.lstARs[1].ArStatus);

@@ -92,6 +92,28 @@ namespace MelmeRix.VippDesktop.Tests
         }
 
         [Fact]
+        public void Processar_ItensNaoJuntadosSaoExcluidos_MesmoComArquivoFaltandoEBuscaVazia()
+        {
+            Configurar(Ajuda.PastaTemporaria(), Ajuda.PastaTemporaria());
+
+            using (Servidor servidor = new Servidor("SS000000080BR;Cliente C;2\nSS123456785BR;Cliente A;1;aninhado\nSS000000005BR;Cliente B;3\n",
+                ("SS000000080BR", 2), ("SS123456785BR", 2), ("SS000000005BR", 2)))
+            using (Form tela = Program.AbrirTela(new[] { "PDF" }))
+            {
+                tela.Show();
+                DataGridView grade = Ajuda.Controle<DataGridView>(tela, "grdPostagens");
+                Assert.Equal(new object[] { "Colorida", "Normal", "Objeto Não Encontrado" }, Coluna(grade, 4));
+                Ajuda.Controle<Button>(tela, "SelecionarTodos").PerformClick();
+                File.Delete(Path.Combine(PastaPdfs, "SS000000080BR.PDF"));
+                Ajuda.Controle<TextBox>(tela, "txtNrObjeto").Text = "XXXX";
+
+                Ajuda.ResponderMensagens(() => Ajuda.Controle<Button>(tela, "btnProcessarImpressoes").PerformClick());
+
+                Assert.Equal(new[] { "Excluida: SS000000080BR", "Liberada: SS123456785BR", "Excluida: SS000000005BR" }, Informados(servidor));
+            }
+        }
+
+        [Fact]
         public void Processar_SemPastaDeSaida_MostraAvisoENaoGravaNada()
         {
             string saidaColor = Ajuda.PastaTemporaria();

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Net;
 using MelmeRix.VippDesktop.Business;
 using MelmeRix.VippDesktop.Entities;
 using MelmeRix.VippDesktop.Entities.ParserObjects;
@@ -29,6 +30,8 @@ namespace MelmeRix.VippDesktop.Tests
                 postagem.NotaFiscal.NrNotaFiscal = "4711";
                 negocio.SubirDadosNFe(postagem);
                 Assert.Contains("\"NrNotaFiscal\":\"4711\"", File.ReadAllText(Path.Combine(servidor.Pasta, "recebido_1.json")));
+
+                Assert.Throws<WebException>(() => negocio.SubirDadosNFe(new DadosPostagemNFe { Site = "http://service.example/api/v1/nfe" }));
 
                 negocio.LiberarDownloadConhecimento("demo", "segredo", "SS123456785BR");
                 negocio.DeleteConhecimento("demo", "segredo", "SS000000005BR");

@@ -38,6 +38,24 @@ namespace MelmeRix.VippDesktop.Tests
         }
 
         [Fact]
+        public void TelaNFE_CarregaOArquivoEApagaAoFechar()
+        {
+            string arquivo = Path.Combine(Ajuda.PastaTemporaria(), "nfe.xml");
+            File.WriteAllText(arquivo, XmlNFe);
+            PropriedadesGlobais.IdUsuario = null;
+
+            using (Form tela = Program.AbrirTela(new[] { "NFE", arquivo }))
+            {
+                tela.Show();
+                Assert.Equal("91", PropriedadesGlobais.IdUsuario);
+                Assert.StartsWith("http://www.nfe.fazenda.gov.br/", PropriedadesGlobais.UrlSiteInteracao);
+
+                tela.Close();
+            }
+            Assert.False(File.Exists(arquivo));
+        }
+
+        [Fact]
         public void CarregaArquivoTrabalho_LeArquivoOuTextoEDevolveOObjetoSemArquivo()
         {
             VippBusiness negocio = new VippBusiness();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 
 namespace MelmeRix.VippDesktop.Entities.ValueObjects
 {
@@ -90,8 +91,11 @@ namespace MelmeRix.VippDesktop.Entities.ValueObjects
         public List<ArsFiles> arsFiles { get; set; }
     }
 
-    public class ArConsultar
+    /// <summary>
+    /// The nested form of the answer, an array of file lists ("[[{...}]]").
+    /// </summary>
+    public class ArConsultar : List<List<ArsFiles>>
     {
-        public List<FilesObj> filesObj { get; set; }
+        public IEnumerable<FilesObj> filesObj => this.Select(arsFiles => new FilesObj { arsFiles = arsFiles });
     }
 }

@@ -40,8 +40,7 @@ namespace MelmeRix.VippDesktop
             }
             // Testa formatação da etiqueta
             Regex regex = new Regex("^[a-zA-Z]{2}[0-9]{9}[a-zA-Z]{2}$");
-            // An Erro status also skips barcode scanning, since the loop below runs only while
-            // Pendente.
+            // An Erro status stays only when no barcode is read either.
             if(!regex.IsMatch(etiqueta))
             {
                 oAR.ArStatus = ArStatus.Erro;
@@ -60,7 +59,7 @@ namespace MelmeRix.VippDesktop
                 int tentativas = 0;
                 // At most two scans; an exception counts as a spent attempt, and a valid code ends
                 // both loops.
-                while (oAR.ArStatus.Equals(ArStatus.Pendente) && tentativas < maxLeiturasCodBarras)
+                while (!oAR.ArStatus.Equals(ArStatus.Pronto) && tentativas < maxLeiturasCodBarras)
                 {
                     try
                     {
@@ -146,7 +145,7 @@ namespace MelmeRix.VippDesktop
 
             DirectoryInfo diretorio = new DirectoryInfo(path);
             var arquivos = diretorio.GetFiles("*.*", SearchOption.TopDirectoryOnly)
-                                 .Where(s => Extensoes.Contains(Path.GetExtension(s.Extension).ToLower()))
+                                 .Where(s => Extensoes.Split(',').Contains("*" + s.Extension.ToLower()))
                                  .ToArray();
             int total = arquivos.Length;
             foreach (var arquivo in arquivos)

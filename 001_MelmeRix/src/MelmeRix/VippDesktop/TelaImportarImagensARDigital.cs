@@ -107,7 +107,12 @@ namespace MelmeRix.VippDesktop
                 }
             }
             catch (Exception Ex)
-            { }
+            {
+                lblImagens.ForeColor = Color.Red;
+                lblImagens.Text = "Não foi possível ler o Diretório informado.";
+                cmdImportar.Enabled = false;
+                cmdImportarArquivo.Enabled = false;
+            }
         }
 
         private void cmdImportarArquivo_Click(object sender, EventArgs e)
@@ -219,6 +224,7 @@ namespace MelmeRix.VippDesktop
                 return;
             }
             StreamReader objReader = null;
+            bool bErro = false;
             try
             {
                 objReader = new StreamReader(sLocalArquivo);
@@ -249,7 +255,7 @@ namespace MelmeRix.VippDesktop
                     }
                     else
                     {
-                        BarraDeProgresso.Step += 1;
+                        BarraDeProgresso.Increment(1);
                         //Localiza AR
                         String sNumeroAR = sLine.Substring(6, 13);
                         // Fixed columns: the code sits at index 6, 13 chars, and the date at index
@@ -270,9 +276,12 @@ namespace MelmeRix.VippDesktop
                             NumeroAR = sNumeroAR,
                             DtBaixa = DateTime.Parse(sDtBaixa)
                         };
-	                    FileStream fsSource = new FileStream(sImagePath, FileMode.Open, FileAccess.Read);
-	                    aR.ImagemAR = Image.FromStream(fsSource);
-	                    fsSource.Close();
+	                    using (FileStream fsSource = new FileStream(sImagePath, FileMode.Open, FileAccess.Read))
+	                    using (Image imagem = Image.FromStream(fsSource))
+	                    {
+	                        // A copy, so the image does not depend on the closed stream.
+	                        aR.ImagemAR = new Bitmap(imagem);
+	                    }
                         aR.ArStatus = ArStatus.Pronto;
                         ARs.Add(aR);
                     }
@@ -286,15 +295,17 @@ namespace MelmeRix.VippDesktop
             {
                 lblRegistros.ForeColor = Color.Red;
                 lblRegistros.Text = "Não foi possível ler o Arquivo selecionado." + Ex.Message;
+                bErro = true;
                 return;
             }
             finally
             {
                 if (objReader != null)
                     objReader.Close();
-                // Runs after success, error or cancel: the form closes and
-                // controller.AtualizarTelaAR runs each time.
-                this.Close();
+                // Runs after success, error or cancel: the form closes, except after an error so
+                // that its message stays in view, and controller.AtualizarTelaAR runs each time.
+                if (!bErro)
+                    this.Close();
 	            ARs.Clear();
                 controller.AtualizarTelaAR("");
             }

@@ -158,8 +158,9 @@ namespace MelmeRix.VippDesktop
                             oObjeto.PassosPI = PassosPI.PI_Submotivo;
 
                         // Application.DoEvents keeps the browser processing while this loop waits.
-                        // The loop ends only once the element exists.
-                        while (VSBrowser.Document.GetElementById("codSubmotivo2") == null)
+                        // The loop ends once the element exists, or after 30 seconds.
+                        DateTime limite = DateTime.Now.AddSeconds(30);
+                        while (VSBrowser.Document.GetElementById("codSubmotivo2") == null && DateTime.Now < limite)
                         {
                             Application.DoEvents();
                             Thread.Sleep(200);
@@ -180,10 +181,12 @@ namespace MelmeRix.VippDesktop
                         {
                             HtmlElement motivoAssunto = VSBrowser.Document.GetElementById("codMotivoAssunto");
                             // Runs the page's own loader for the submotive list. The loop below
-                            // waits until the list has more than one child before moving on.
+                            // waits until the list has more than one child, or 30 seconds; the
+                            // step advances only when the list has loaded.
                             motivoAssunto.InvokeMember("carregaSubmotivos()");
 
-                            while (true)
+                            DateTime limite = DateTime.Now.AddSeconds(30);
+                            while (DateTime.Now < limite)
                             {
                                 HtmlElement submotivo = VSBrowser.Document.GetElementById("codSubmotivo2");
                                 if (submotivo != null && submotivo.Children.Count > 1)

@@ -219,8 +219,12 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
             }
             else
             {
-                grdPostagens.Rows[iRow].Selected = true;
-                grdPostagens.FirstDisplayedScrollingRowIndex = 0;
+                // A search filter may show no rows at all.
+                if (grdPostagens.RowCount > 0)
+                {
+                    grdPostagens.Rows[iRow].Selected = true;
+                    grdPostagens.FirstDisplayedScrollingRowIndex = 0;
+                }
                 grdPostagens.Refresh();
 
                 // The merge loop fills 0 to 70 of the bar. With 140 items each adds 0.5, and the
@@ -264,6 +268,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                                     page = writerNormal.GetImportedPage(reader, i);
                                     writerNormal.AddPage(page);
                                 }
+                                oSituacao.SituacaoAtual = SituacaoAtualPDF.ProcessamentoPDFConcluido;
                             }
                             else if (oSituacao.FilaImpressao.Equals(FilaImpressao.EbPower7Colorida))
                             {
@@ -278,13 +283,11 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                                     page = writerColor.GetImportedPage(reader, i);
                                     writerColor.AddPage(page);
                                 }
-                            }
-
-                            reader.Close();
-                            if (iqtdPags.Equals(2))
-                            {
                                 oSituacao.SituacaoAtual = SituacaoAtualPDF.ProcessamentoPDFConcluido;
                             }
+
+                            // A two-page file of any other queue is not merged and stays awaiting.
+                            reader.Close();
                             grdPostagens.Rows[iRow].Selected = true;
                             iRow++;
                             // Scroll Manual do Grid Para Demonstração de Todos os Arquivos Processados
@@ -301,6 +304,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                         catch (Exception)
                         {
                             // Ocorreu algum problema ao Ler Arquivo .PDF Da Pasta Pdfs
+                            reader?.Close();
                         }
                     }
 
@@ -465,7 +469,14 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                         // inside their folders. Otherwise the file stays where it is.
                         if (CaminhoDentroDaPasta(caminhoOrigem, PathPDF) && CaminhoDentroDaPasta(caminhoEnviado, Path.Combine(PathPDF, "Enviados")))
                         {
-                            File.Move(caminhoOrigem, caminhoEnviado);
+                            try
+                            {
+                                File.Move(caminhoOrigem, caminhoEnviado);
+                            }
+                            catch (Exception)
+                            {
+                                // Arquivo ausente ou pasta Enviados inexistente: o item ainda é informado abaixo
+                            }
                         }
                         // Only items whose merge finished go to LiberarDownloadConhecimento. Every
                         // other ticked item goes to DeleteConhecimento.
@@ -689,7 +700,8 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                         streamReader.Close();
                     }
 
-                    if (tmpRetorno.Contains("[\r\n    {") || tmpRetorno.Contains("[{"))
+                    // The nested form ("[[{") also holds "[{", so it is ruled out here.
+                    if ((tmpRetorno.Contains("[\r\n    {") || tmpRetorno.Contains("[{")) && !(tmpRetorno.Contains("[\r\n  [\r\n    {") || tmpRetorno.Contains("[[{")))
                     {
                         var response0 = JsonConvert.DeserializeObject<FilesObj>(tmpRetorno);
 
@@ -816,16 +828,15 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                 //1.Converter o base64 em array de bytes
                 byte[] pdfAsBytes = Convert.FromBase64String(PdfBase64);
 
-                // Pegar Situação do Objeto Para Controle de Arquivos
-                oSituacao.FilaImpressao = (FilaImpressao)int.Parse(response.fila);
-
                 //2.Passar arquivo para rotina de criação do arquivo físico.
                 using (FileStream file = File.Create(caminhoDestino))
                 {
-                    // FilaImpressao is already set here, so a failed create or write still puts
-                    // the item in the queue the server reported.
                     file.Write(pdfAsBytes, 0, pdfAsBytes.Length);
                 }
+
+                // Pegar Situação do Objeto Para Controle de Arquivos. Set only once the file is
+                // written, so a failed create or write leaves the item not found.
+                oSituacao.FilaImpressao = (FilaImpressao)int.Parse(response.fila);
             }
             catch (Exception)
             {

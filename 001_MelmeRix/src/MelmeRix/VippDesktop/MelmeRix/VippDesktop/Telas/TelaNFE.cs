@@ -63,12 +63,13 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
 
         /// <summary>
         /// DocumentCompleted can fire more than once for one navigation when a page has frames.
-        /// Each branch in CarregarValores is keyed on the current URL, so a repeat only redoes the
-        /// same step.
+        /// Only the completion of the page itself runs CarregarValores, since a repeat would scrape
+        /// and post the page again.
         /// </summary>
         private void webBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            CarregarValores();
+            if (e.Url.Equals(VSBrowser.Url))
+                CarregarValores();
         }
 
         private void TelaNFE_Load(object sender, EventArgs e)
@@ -95,7 +96,6 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
             VSBrowser.AllowWebBrowserDrop = true;
             VSBrowser.IsWebBrowserContextMenuEnabled = true;
             VSBrowser.ObjectForScripting = true;
-            VSBrowser.ShowPrintPreviewDialog();
 
         }
 
@@ -290,9 +290,9 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                 }
 
                 VSBrowser.Enabled = true;
-                // Posts the work object as JSON in the request body. Encoding.ASCII turns every
-                // non-ASCII character, such as accented letters, into '?'.
-                VSBrowser.Navigate(_ObjetoTrabalho.Site, String.Empty, Encoding.ASCII.GetBytes(JsonConvert.SerializeObject(_ObjetoTrabalho)), "Content-Type: application/x-www-form-urlencoded\r\n");
+                // Posts the work object as JSON in the request body, in UTF-8 so accented letters
+                // are kept.
+                VSBrowser.Navigate(_ObjetoTrabalho.Site, String.Empty, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(_ObjetoTrabalho)), "Content-Type: application/x-www-form-urlencoded\r\n");
 
             }
 
@@ -309,7 +309,8 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
             }
 
             // The host is compared case-insensitively by upper-casing it.
-            if (_ObjetoTrabalho != null && VSBrowser.Url.Host.ToUpper().Contains("VIPP.MELMERIX"))
+            // Only the posting form itself is filled; other pages of the host lack its fields.
+            if (_ObjetoTrabalho != null && VSBrowser.Url.Host.ToUpper().Contains("VIPP.MELMERIX") && VSBrowser.Document.GetElementById("txtVlrDec") != null)
             {
                 // This field receives the total before the comma is replaced below. "150,00" goes
                 // here as "150,00", while txtVlrNF gets "150.00".
@@ -374,7 +375,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                     foreach (HtmlElement itemNumNota in item.GetElementsByTagName("span"))
                     {
                         string iDate = RemoveSpecialCharacters(Convert.ToDateTime(itemNumNota.InnerText).ToString());
-                        oDados.NotaFiscal.DtNotaFiscal = itemNumNota.InnerText == null ? "" : iDate.Substring(0, 7) + " " + iDate.Substring(8, 13);
+                        oDados.NotaFiscal.DtNotaFiscal = itemNumNota.InnerText == null ? "" : iDate.Substring(0, 8) + " " + iDate.Substring(8, 6);
                     }
                 }
                 else if (item.InnerHtml.Replace("&nbsp;", " ").Replace("\rn", " ").Replace("\r", " ").Replace("\n", " ").ToUpper().Contains("VALOR TOTAL DA NOTA FISCAL"))
