@@ -48,7 +48,7 @@ namespace MelmeRix.VippDesktop.Entities.ValueObjects
         public FilaImpressao FilaImpressao { get; set; }
         public SituacaoAtualPDF SituacaoAtual { get; set; }
 
-        public string FilaImpressaolDesc
+        public string FilaImpressaoDesc
         {
             get
             {

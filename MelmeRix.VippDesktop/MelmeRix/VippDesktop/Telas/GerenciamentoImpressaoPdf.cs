@@ -703,18 +703,18 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                     // The nested form ("[[{") also holds "[{", so it is ruled out here.
                     if ((tmpRetorno.Contains("[\r\n    {") || tmpRetorno.Contains("[{")) && !(tmpRetorno.Contains("[\r\n  [\r\n    {") || tmpRetorno.Contains("[[{")))
                     {
-                        var response0 = JsonConvert.DeserializeObject<FilesObj>(tmpRetorno);
+                        var filesObj = JsonConvert.DeserializeObject<FilesObj>(tmpRetorno);
 
-                        foreach (var Item in response0.arsFiles)
+                        foreach (var Item in filesObj.arsFiles)
                         {
                             SalvaArquivoPDF(Item, arItem);
                         }
                     }
                     else if (tmpRetorno.Contains("[\r\n  [\r\n    {") || tmpRetorno.Contains("[[{"))
                     {
-                        var response1 = JsonConvert.DeserializeObject<ArConsultar>(tmpRetorno);
+                        var arConsultar = JsonConvert.DeserializeObject<ArConsultar>(tmpRetorno);
 
-                        foreach (var Item in response1.filesObj)
+                        foreach (var Item in arConsultar.filesObj)
                         {
                             foreach (var Item2 in Item.arsFiles)
                             {
@@ -724,14 +724,14 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                     }
                     else
                     {
-                        var response2 = JsonConvert.DeserializeObject<ArsFiles>(tmpRetorno);
+                        var arsFile = JsonConvert.DeserializeObject<ArsFiles>(tmpRetorno);
 
                         // A single-object answer is saved only when its fila is not
                         // ObjetoNaoEncontradoNaPastaPDF. A non-numeric fila makes int.Parse throw
                         // into the catch below.
-                        if (!((FilaImpressao)int.Parse(response2.fila)).Equals(FilaImpressao.ObjetoNaoEncontradoNaPastaPDF))
+                        if (!((FilaImpressao)int.Parse(arsFile.fila)).Equals(FilaImpressao.ObjetoNaoEncontradoNaPastaPDF))
                         {
-                            SalvaArquivoPDF(response2, arItem);
+                            SalvaArquivoPDF(arsFile, arItem);
                         }
                     }
 
@@ -1229,7 +1229,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
             // 
             // FilaImpressaoDesc
             // 
-            this.FilaImpressaoDesc.DataPropertyName = "FilaImpressaolDesc";
+            this.FilaImpressaoDesc.DataPropertyName = "FilaImpressaoDesc";
             this.FilaImpressaoDesc.HeaderText = "Fila de Impressão";
             this.FilaImpressaoDesc.Name = "FilaImpressaoDesc";
             this.FilaImpressaoDesc.ReadOnly = true;

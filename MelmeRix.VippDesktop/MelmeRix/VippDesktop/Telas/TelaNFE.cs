@@ -185,7 +185,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                                             {
                                                 try
                                                 {
-                                                    ObterdDadosNFe(_ObjetoTrabalho, item3);
+                                                    ObterDadosNFe(_ObjetoTrabalho, item3);
                                                     break;
                                                 }
                                                 catch (Exception) { }
@@ -226,7 +226,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                                             {
                                                 try
                                                 {
-                                                    ObterdDadosDestinatario(_ObjetoTrabalho, item3);
+                                                    ObterDadosDestinatario(_ObjetoTrabalho, item3);
                                                 }
                                                 catch (Exception) { }
                                             }
@@ -246,7 +246,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                                             {
                                                 try
                                                 {
-                                                    ObterdDeclaracaoConteudo(_ObjetoTrabalho, item3);
+                                                    ObterDeclaracaoConteudo(_ObjetoTrabalho, item3);
                                                     break;
                                                 }
                                                 catch (Exception) { }
@@ -350,7 +350,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
         /// Finds each field by its label text inside the cell. Every span in a matched cell
         /// overwrites the field, so the last span wins.
         /// </summary>
-        private static void ObterdDadosNFe(DadosPostagemNFe oDados, HtmlElement oTR)
+        private static void ObterDadosNFe(DadosPostagemNFe oDados, HtmlElement oTR)
         {
 
             foreach (HtmlElement item in oTR.GetElementsByTagName("td"))
@@ -401,7 +401,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
         /// <summary>
         /// Rows arrive in page order. The BAIRRO step depends on ENDEREÇO having already been read.
         /// </summary>
-        private static void ObterdDadosDestinatario(DadosPostagemNFe oDados, HtmlElement oTR)
+        private static void ObterDadosDestinatario(DadosPostagemNFe oDados, HtmlElement oTR)
         {
 
             foreach (HtmlElement item in oTR.GetElementsByTagName("td"))
@@ -505,7 +505,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
         /// Cells are expected in the order number, description, quantity, value. The number cell
         /// starts a new item, and the value cell adds it to the list.
         /// </summary>
-        private static void ObterdDeclaracaoConteudo(DadosPostagemNFe oDados, HtmlElement oTR)
+        private static void ObterDeclaracaoConteudo(DadosPostagemNFe oDados, HtmlElement oTR)
         {
 
 
