@@ -147,7 +147,7 @@ namespace MelmeRix.VippDesktop.DataLayer
 
             try
             {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create($"http://service.example/api/v1/PI/ManterInformacaoPI");
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://service.example/api/v1/PI/ManterInformacaoPI");
                 request.ContentType = "application/json; charset=utf-8";
                 request.Method = "POST";
                 request.Headers.Add("Token", tokenAcesso);
@@ -224,7 +224,6 @@ namespace MelmeRix.VippDesktop.DataLayer
         public void LiberarDownloadConhecimento(string Usuario, string Senha, string Etiqueta)
         {
             XmlDocument soapEnvelopeXml = new XmlDocument();
-            XmlDocument soapEnvelopeResponse = new XmlDocument();
 
             try
             {
@@ -268,7 +267,7 @@ namespace MelmeRix.VippDesktop.DataLayer
                     {
                         using (StreamReader rd = new StreamReader(respost.GetResponseStream()))
                         {
-                            string soapResult = rd.ReadToEnd();
+                            rd.ReadToEnd();
                         }
                     }
                 }
@@ -303,9 +302,8 @@ namespace MelmeRix.VippDesktop.DataLayer
                 request.AddHeader("Token", Senha);
                 request.AddHeader("Etiqueta", Etiqueta);
                 request.Timeout = -1;
-                var body = @"";
-                request.AddParameter("text/plain", body, ParameterType.RequestBody);
-                var response = client.Execute(request);
+                request.AddParameter("text/plain", "", ParameterType.RequestBody);
+                client.Execute(request);
             }
             catch (WebException)
             {

@@ -147,7 +147,6 @@ namespace MelmeRix.VippDesktop
             var arquivos = diretorio.GetFiles("*.*", SearchOption.TopDirectoryOnly)
                                  .Where(s => Extensoes.Split(',').Contains("*" + s.Extension.ToLower()))
                                  .ToArray();
-            int total = arquivos.Length;
             foreach (var arquivo in arquivos)
             {
                 arLista.Add(ReconheceCodigoAR(arquivo));

@@ -310,7 +310,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
 
                     // An item whose read failed keeps AguardandoProcessamentoPDF, so if ticked it
                     // lands in its queue's failure log below.
-                    sLinhaCSV = oSituacao.Etiqueta + ";" + oSituacao.ObservacaoUm + ";" + oSituacao.FilaImpressao.ToString() + ";" + oSituacao.SituacaoAtualDesc.ToString();
+                    sLinhaCSV = oSituacao.Etiqueta + ";" + oSituacao.ObservacaoUm + ";" + oSituacao.FilaImpressao.ToString() + ";" + oSituacao.SituacaoAtualDesc;
                     // Items never downloaded are logged whether ticked or not. The same lines go
                     // into both the Normal and the Color failure logs.
                     if (oSituacao.SituacaoAtual.Equals(SituacaoAtualPDF.ArquivoNaoEncontradoNaPastaPdf))
@@ -514,7 +514,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
             {
                 fbSaida.SelectedPath = txtLocalSaidaNormal.Text;
             }
-            DialogResult result = fbSaida.ShowDialog();
+            fbSaida.ShowDialog();
             txtLocalSaidaNormal.Text = fbSaida.SelectedPath;
             oArquivoConf.Set("LocalSaidaNormal", txtLocalSaidaNormal.Text);
         }
@@ -525,7 +525,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
             {
                 fbSaida.SelectedPath = txtLocalSaidaColor.Text;
             }
-            DialogResult result = fbSaida.ShowDialog();
+            fbSaida.ShowDialog();
             txtLocalSaidaColor.Text = fbSaida.SelectedPath;
             oArquivoConf.Set("LocalSaidaColor", txtLocalSaidaColor.Text);
         }

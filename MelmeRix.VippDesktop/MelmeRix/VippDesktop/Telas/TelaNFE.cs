@@ -81,7 +81,6 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
         // Carregar o NavegadorVSBrowser
         private void CargaBrowser()
         {
-            var agente = VSBrowser.Version.ToString();
             // Subscribed before the first Navigate so that the completion of the first page also
             // reaches CarregarValores.
             VSBrowser.DocumentCompleted +=
@@ -129,7 +128,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
                 {
                     // Clicks only the first link whose markup contains both words. The break
                     // prevents a second navigation.
-                    if (element.OuterHtml.ToString().Contains("Consultar") && element.OuterHtml.ToString().Contains("Completa"))
+                    if (element.OuterHtml.Contains("Consultar") && element.OuterHtml.Contains("Completa"))
 
                     {
                         element.InvokeMember("click");
@@ -590,7 +589,7 @@ namespace MelmeRix.VippDesktop.MelmeRix.VippDesktop.Telas
 
 
                     string vValor = item.InnerText == null ? "" : item.InnerText.Replace("\"", "");
-                    double vP = Double.Parse(vValor);
+                    Double.Parse(vValor);
                     oDados.NotaFiscal.ProtocoloNotaFiscal = vValor;
                     break;
 
